@@ -40,13 +40,11 @@ public class Escaleras : MonoBehaviour {
     {
         if (Other.tag=="Player")
         {
-            // GetKeyDown is true for one frame only; the press counts only if a trigger stay fires
-            // that same frame.
-            if (Input.GetKeyDown("w"))
+            if (Input.GetKey("w"))
             {
                 Arriba = true;
             }
-            if (Input.GetKeyDown("s"))
+            if (Input.GetKey("s"))
             {
                 Arriba = false;
             }

@@ -77,20 +77,19 @@ public class controldor : MonoBehaviour {
     }
     void OnTriggerStay2D(Collider2D collision)
     {
-        // OnTriggerStay2D can fire again before Destroy takes effect at the end of the frame, so
-        // one photo may add more than one.
         if (collision.tag == "Foto")
         {
             CFotos++;
+            collision.gameObject.tag = "Untagged";
             Destroy(collision.gameObject);
         }
     }
     void OnCollisionEnter2D(Collision2D collision)
     {
-        if (collision.gameObject.name == "viejito")
+        if (collision.gameObject.name == "viejito" && AbueNum > 0)
         {
             // Hides the entry at AbueNum before decrementing, so with 14 the order is 14, 13, ...
-            // 0; a contact after zero indexes -1 and throws.
+            // 1; a contact after zero hides nothing.
             Abue[AbueNum].SetActive(false);
             AbueNum -= 1;
         }

@@ -45,15 +45,13 @@ public class lokit : MonoBehaviour {
             izk.SetActive(true);
             resp.SetActive(false);
         }
-        // Past a bound the sign flips every frame while still outside it, so a character starting
-        // beyond a bound can jitter instead of turning back.
-        if (transform.position.x >=br1.transform.position.x)
+        if (transform.position.x >=br1.transform.position.x && vel > 0)
         {
             rigi.velocity = new Vector2(0, 0);
             vel *= -1;
             rigi.velocity = new Vector2(vel, 0);
         }
-        if (transform.position.x <= br11.transform.position.x)
+        if (transform.position.x <= br11.transform.position.x && vel < 0)
         {
             rigi.velocity = new Vector2(0, 0);
             vel *= -1;

@@ -50,7 +50,7 @@ public class Trabajos
         var cuadros = new[] { "CuadroC", "CuadroU", "CuadroD", "CuadroT" };
         for (int fotos = 1; fotos <= 4; fotos++)
         {
-            Assert.Contains($"CFotos {fotos} {string.Join(",", cuadros[..fotos])} |", Anfitrion.Cuadro("foto"));
+            Assert.Contains($"CFotos {fotos} {string.Join(",", cuadros[..fotos])} |", Anfitrion.Cuadro("foto foto"));
         }
         Assert.Null(GameObject.Find("foto"));
     }
@@ -73,6 +73,9 @@ public class Trabajos
         lokit.vel = 2f;
         Girar(lokit, lokit.br1, lokit.izk);
         Girar(lokit, lokit.br11, lokit.deri);
+        lokit.transform.position = new Vector3(lokit.br1.transform.position.x + 2, 0, 0);
+        Cuadros("", 5);
+        Assert.True(lokit.transform.position.x < lokit.br1.transform.position.x);
         var velocidades = new HashSet<float>();
         while (Control.AbueNum > 1)
         {
@@ -112,7 +115,6 @@ public class Trabajos
         Anfitrion.Cuadro("w");
         GameObject.Find("escalera").SendMessage("OnTriggerStay2D", GameObject.Find("foto").GetComponent<Collider2D>());
         Assert.Contains("escalera EArA,EAbS |", Anfitrion.Cuadro("w"));
-        Anfitrion.Cuadro("");
         Assert.Contains("escalera EArS,EAbA |", Anfitrion.Cuadro("w escalera"));
         Anfitrion.Cuadro("");
         Assert.Contains("escalera EArA,EAbS |", Anfitrion.Cuadro("s escalera"));
