@@ -4,7 +4,7 @@ public class dilogos : MonoBehaviour {
     /// <summary>
     /// Seconds since this object started existing.
     /// </summary>
-    float O;
+    float tiempo;
 	// Use this for initialization
 	void Start () {
 	
@@ -12,9 +12,9 @@ public class dilogos : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        O += Time.deltaTime;
+        tiempo += Time.deltaTime;
         // Removes the dialogue five seconds after it appears.
-        if (O >=5f)
+        if (tiempo >=5f)
         {
             Destroy(gameObject);
         }
